@@ -1,0 +1,160 @@
+using UnityEngine;
+
+public class pointScript : MonoBehaviour {
+
+	AudioSource ad1;
+	AudioSource ad2;
+	AudioSource ad3;
+	int nextPoint;
+
+   public	static bool over;
+
+	LevelsHandlerScript lv;
+	GamePlayScript gm;
+
+
+	public GameObject StuntFailedDialouge;
+	public UnityEngine.UI.Image videoBar;
+	public static bool timlimit;
+	public GameObject VideoBTN;
+
+
+
+	void OnEnable(){
+
+		lv = FindObjectOfType<LevelsHandlerScript> ();
+		gm = FindObjectOfType<GamePlayScript> ();
+
+
+		ad1 = GameObject.Find ("checkPointSoundEffect").GetComponent<AudioSource> ();
+		ad2 = GameObject.Find ("winerSoundEffect").GetComponent<AudioSource>();
+		ad3 = GameObject.Find ("LoseAudioEffect").GetComponent<AudioSource>();
+		nextPoint = 0;
+		// Static flags outlive the object, so each enable starts the round with them cleared.
+		over = false;
+		timlimit = false;
+	}
+
+
+
+	// Update is called once per frame
+	void Update () {
+	
+	}
+
+
+	public void FillTimeAgain()
+	{
+		videoBar.fillAmount = 0;
+
+	}
+
+
+
+	void OnTriggerEnter(Collider other)
+	{ 
+
+        if(other.gameObject.tag == "CheckPoint")
+        {
+            // Deactivating the checkpoint keeps a second trigger from counting it twice.
+            other.gameObject.SetActive(false);
+            LevelsHandlerScript.point ++;
+            lv.EnableNextPoint();
+            ad1.Play ();
+        }
+
+
+
+        // Once a hurdle or failed stunt has ended the round, reaching the finish no longer wins.
+        if (over == false)
+        {
+
+            if (other.gameObject.tag == "finalpos")
+            {
+                ad2.Play();
+                other.gameObject.transform.GetChild(0).gameObject.SetActive(true);
+
+                VehicleManager.SelectedCar.GetComponent<Rigidbody>().isKinematic = true;
+
+                FindObjectOfType<GamePlayScript>().ShowGameComplete();
+
+
+
+
+            }
+
+
+
+            
+        }
+
+
+     
+
+    }
+   
+
+ 
+
+
+    void GameOVER()
+    {
+
+        over = true;
+        timlimit = true;
+        ad3.Play();
+
+        ShowStuntDialouge();
+
+        GamePlayScript.GameComplete = true;
+        // Invoke looks the method up by name, so renaming STOP_CAR breaks this; the car keeps
+        // moving 1.5 seconds first.
+        Invoke("STOP_CAR",1.5f);
+
+
+    }
+
+    void STOP_CAR()
+    {
+        VehicleManager.SelectedCar.GetComponent<Rigidbody>().isKinematic = true;
+    }
+
+    public void ShowStuntDialouge()
+    {
+        StuntFailedDialouge.SetActive(true);
+        print("Show failed Stunt");
+    }
+
+
+
+
+
+    void GameOverCall()
+    {
+        print("Game OVER Called");
+        if (over == true)
+        {
+          
+
+            FindObjectOfType<GamePlayScript>().ShowGameOver();
+            over = false;
+        }
+    }
+
+	void OnCollisionEnter(Collision col)
+    {
+		// The over check stops a second hurdle hit from showing game over again.
+		if (col.gameObject.tag == "hurdle" && !over) {
+
+            over = true;
+
+            FindObjectOfType<GamePlayScript>().ShowGameOver();
+
+
+        }
+
+    }
+
+
+
+}
