@@ -1,0 +1,32 @@
+using UnityEngine;
+
+/// <summary>
+/// Holds the level's checkpoints in order: only the next one is active, and the last one passed is
+/// where a continued rider restarts.
+/// </summary>
+public class LevelsHandlerScript : MonoBehaviour
+{
+    public static int point;
+    public static Transform lastCheckPointPosition;
+    public GameObject[] CheckPoints;
+    public Transform StartPoint;
+
+    void Awake()
+    {
+        point = 0;
+        lastCheckPointPosition = StartPoint;
+        for (int i = 0; i < CheckPoints.Length; i++)
+        {
+            CheckPoints[i].SetActive(i == 0);
+        }
+    }
+    /*called by pointScript after it counts a checkpoint*/
+    public void EnableNextPoint()
+    {
+        lastCheckPointPosition = CheckPoints[point - 1].transform;
+        if (point < CheckPoints.Length)
+        {
+            CheckPoints[point].SetActive(true);
+        }
+    }
+}
