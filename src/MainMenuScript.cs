@@ -23,6 +23,7 @@ public class MainMenuScript : MonoBehaviour
     void Start()
     {
         StartApp.StartAppWrapper.showSplash();
+        Invoke("HideLOGO", 2f);
         // "g" is 0 only until first launch, so the privacy dialog shows once.
         if (PlayerPrefs.GetInt("g") == 0)
         {

@@ -39,7 +39,18 @@ public class pointScript : MonoBehaviour {
 
 	// Update is called once per frame
 	void Update () {
-	
+		// In timed mode, time running out during the round fails the stunt.
+		if (PlayerPrefs.GetInt ("ModeSelection") == 0 && GamePlayScript.currentTime <= 0 && GamePlayScript.GameStart && !GamePlayScript.GameComplete) {
+			GameOVER ();
+		}
+		// The continue offer lasts while videoBar fills over 5 s, then it is game over.
+		if (timlimit) {
+			videoBar.fillAmount += Time.deltaTime / 5;
+			if (videoBar.fillAmount >= 1) {
+				timlimit = false;
+				GameOverCall ();
+			}
+		}
 	}
 
 
