@@ -3,9 +3,7 @@ using System.Linq;
 using UnityEngine;
 
 // Does Unity's host part: the main menu, Play, and one level ridden through its checkpoints to the finish.
-int level = args.Length > 0 ? int.Parse(args[0]) : 1;
-int mode = args.Length > 1 ? int.Parse(args[1]) : 0;
-Scenes.StartLevel(level, mode);
+Scenes.StartLevel(args.Length > 0 ? int.Parse(args[0]) : 1, args.Length > 1 ? int.Parse(args[1]) : 0);
 Scenes.Run(1);
 foreach (var point in UnityEngine.Object.FindObjectOfType<LevelsHandlerScript>().CheckPoints)
 {
@@ -13,9 +11,9 @@ foreach (var point in UnityEngine.Object.FindObjectOfType<LevelsHandlerScript>()
     Scenes.Run(1);
 }
 Scenes.Enter("Finish");
-var game = UnityEngine.Object.FindObjectOfType<GamePlayScript>();
 Scenes.Run(3);
 
+var game = UnityEngine.Object.FindObjectOfType<GamePlayScript>();
 var dialogs = new[] { game.PauseDialouge, game.RateDialouge, game.CompleteDialog, game.FailDialog };
 Console.WriteLine($"Level text: {game.levelText.text}");
 Console.WriteLine($"Time shown: {game.TimeText.text}{(game.TimeText.transform.parent.gameObject.activeSelf ? "" : " (timer hidden)")}");

@@ -2,20 +2,18 @@ using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 
-/// <summary>
-/// Builds the scenes as the editor's scene files would hold them, from the real scripts.
-/// </summary>
+// Builds the scenes as the editor's scene files would hold them, from the real scripts.
 public static class Scenes
 {
     public static void MainMenu() => SceneManager.LoadScene("MainMenu", () =>
     {
         var menu = Add<MainMenuScript>("MainMenu");
-        menu.ExitDialouge = Make("ExitDialouge", active: false);
-        menu.RateDialouge = Make("RateDialouge", active: false);
-        menu.GarageDialouge = Make("GarageDialouge", active: false);
+        menu.ExitDialouge = Hidden("ExitDialouge");
+        menu.RateDialouge = Hidden("RateDialouge");
+        menu.GarageDialouge = Hidden("GarageDialouge");
         menu.MainmenuButtons = Make("MainmenuButtons");
         menu.LOGO = Make("LOGO");
-        menu.privacyDial = Make("privacyDial", active: false);
+        menu.privacyDial = Hidden("privacyDial");
         Add<AudioSource>("MainmenuSound");
     });
 
@@ -27,10 +25,10 @@ public static class Scenes
         var right = Make("RightButton", game.Controls);
         game.TimeText = Add<Text>("TimeText", Make("TimerPanel"));
         game.levelText = Add<Text>("levelText");
-        game.PauseDialouge = Make("PauseDialouge", active: false);
-        game.RateDialouge = Make("RateDialouge", active: false);
-        game.CompleteDialog = Make("CompleteDialog", active: false);
-        game.FailDialog = Make("FailDialog", active: false);
+        game.PauseDialouge = Hidden("PauseDialouge");
+        game.RateDialouge = Hidden("RateDialouge");
+        game.CompleteDialog = Hidden("CompleteDialog");
+        game.FailDialog = Hidden("FailDialog");
         game.completeImg = Add<Text>("completeImg");
         game.failedImg = Add<Text>("failedImg");
         game.completeImg.enabled = game.failedImg.enabled = false;
@@ -41,7 +39,7 @@ public static class Scenes
         var pause = Add<PauseScript>("Pause");
         pause.Pausedialouge = game.PauseDialouge;
         pause.ButtonsTick = Make("ButtonsTick");
-        pause.TiltTick = Make("TiltTick", active: false);
+        pause.TiltTick = Hidden("TiltTick");
         pause.Buttonss1 = left;
         pause.Buttonss2 = right;
 
@@ -58,14 +56,14 @@ public static class Scenes
         var levels = Add<LevelsHandlerScript>("LevelsHandler");
         levels.StartPoint = Make("StartPoint").transform;
         levels.CheckPoints = new GameObject[3];
-        for (int i = 0; i < 3; i++)
+        for (int i = 1; i <= 3; i++)
         {
-            levels.CheckPoints[i] = Make("CheckPoint" + (i + 1), tag: "CheckPoint");
-            levels.CheckPoints[i].transform.position = new Vector3(0, -50 * (i + 1), 100 * (i + 1));
-            levels.CheckPoints[i].transform.localEulerAngles = new Vector3(10, 15 * i, 5);
+            var point = levels.CheckPoints[i - 1] = Make("CheckPoint" + i, tag: "CheckPoint");
+            point.transform.position = new Vector3(0, 0, 100 * i);
+            point.transform.localEulerAngles = new Vector3(10, 15 * i, 5);
         }
         Make("Finish", tag: "finalpos");
-        Make("FinishEffect", GameObject.Find("Finish"), active: false);
+        Make("FinishEffect", GameObject.Find("Finish")).SetActive(false);
         Make("Hurdle", tag: "hurdle");
 
         var bike = Make("Bike");
@@ -73,16 +71,16 @@ public static class Scenes
         bike.AddComponent<VehicleManager>();
         bike.AddComponent<VehicleNitro>();
         var points = bike.AddComponent<pointScript>();
-        points.StuntFailedDialouge = Make("StuntFailedDialouge", active: false);
+        points.StuntFailedDialouge = Hidden("StuntFailedDialouge");
         points.VideoBTN = Make("VideoBTN", points.StuntFailedDialouge);
         points.videoBar = Add<Image>("videoBar", points.StuntFailedDialouge);
     });
 
-    /// <summary>From the main menu's Play into a level, as the player goes.</summary>
+    // From the main menu's Play into a level, as the player goes.
     public static void StartLevel(int level, int mode)
     {
         MainMenu();
-        SceneManager.PlayFrame(0.125f);
+        Run(0.125f);
         Object.FindObjectOfType<MainMenuScript>().PlayClicked();
         // "LevelSelection" has no script in this code: save what its choice would, and load the level.
         PlayerPrefs.SetInt("C_Level", level);
@@ -90,22 +88,28 @@ public static class Scenes
         Level();
     }
 
-    /// <summary>Plays frames of 1/8 s, which float time adds up exactly, for the given seconds.</summary>
+    // Frames of 1/8 s, which float time adds up exactly.
     public static void Run(float seconds)
     {
         for (int i = 0; i < System.Math.Round(seconds * 8); i++) SceneManager.PlayFrame(0.125f);
     }
 
-    /// <summary>What physics would tell the bike on touching a trigger or hitting a collider.</summary>
+    // What physics tells the bike on touching a trigger or hitting a collider.
     public static void Enter(string name) => VehicleManager.SelectedCar.SendMessage("OnTriggerEnter", GameObject.Find(name).GetComponent<Collider>());
     public static void Hit(string name) => VehicleManager.SelectedCar.SendMessage("OnCollisionEnter", new Collision { gameObject = GameObject.Find(name) });
 
-    static GameObject Make(string name, GameObject parent = null, string tag = "Untagged", bool active = true)
+    static GameObject Make(string name, GameObject parent = null, string tag = "Untagged")
     {
         var g = new GameObject(name) { tag = tag };
         if (tag != "Untagged") g.AddComponent<Collider>();
         g.transform.SetParent(parent?.transform);
-        g.SetActive(active);
+        return g;
+    }
+
+    static GameObject Hidden(string name)
+    {
+        var g = Make(name);
+        g.SetActive(false);
         return g;
     }
 

@@ -1,8 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Holds the level's checkpoints in order: only the next one is active, and the last one passed is
-/// where a continued rider restarts.
+/// The level's checkpoints in order: only the next one is active; a continue restarts at the last.
 /// </summary>
 public class LevelsHandlerScript : MonoBehaviour
 {
@@ -20,7 +19,6 @@ public class LevelsHandlerScript : MonoBehaviour
             CheckPoints[i].SetActive(i == 0);
         }
     }
-    /*called by pointScript after it counts a checkpoint*/
     public void EnableNextPoint()
     {
         lastCheckPointPosition = CheckPoints[point - 1].transform;

@@ -7,10 +7,7 @@ namespace UnityEngine.Advertisements
 {
     public enum ShowResult { Failed, Skipped, Finished }
 
-    public class ShowOptions
-    {
-        public Action<ShowResult> resultCallback;
-    }
+    public class ShowOptions { public Action<ShowResult> resultCallback; }
 
     public static class Advertisement
     {
@@ -18,7 +15,6 @@ namespace UnityEngine.Advertisements
         public static int shown;
 
         public static void Initialize(string gameId, bool testMode) => isInitialized = true;
-
         public static bool IsReady(string placementId = null) => isInitialized;
 
         // An ad shown here counts as watched to the end.
@@ -40,12 +36,7 @@ namespace ChartboostSDK
         public static int shown;
 
         public static void cacheInterstitial(CBLocation location) => Console.WriteLine("Chartboost: cache " + location);
-
-        public static void showInterstitial(CBLocation location)
-        {
-            Console.WriteLine("Chartboost: " + location);
-            shown++;
-        }
+        public static void showInterstitial(CBLocation location) { Console.WriteLine("Chartboost: " + location); shown++; }
     }
 }
 
@@ -62,9 +53,5 @@ public class GoogleMobileAdsDemoScript : MonoBehaviour
 {
     public static int shown;
 
-    public void ShowInterstitial()
-    {
-        Console.WriteLine("Google Mobile Ads: interstitial");
-        shown++;
-    }
+    public void ShowInterstitial() { Console.WriteLine("Google Mobile Ads: interstitial"); shown++; }
 }

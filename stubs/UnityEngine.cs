@@ -1,7 +1,5 @@
-// Stand-in for the Unity engine, which can't be had here. It holds only the members that src/, the
-// example and the tests call, written from those callers: objects of the loaded scene, the script
-// lifecycle and the frame loop (SceneManager, the host's part). No rendering, sound or physics
-// beyond what Rigidbody says.
+// Stand-in for the Unity engine, which can't be had here: only the members that src/, the example
+// and the tests call. Nothing is drawn or heard; there is no physics beyond what Rigidbody keeps.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -14,7 +12,7 @@ namespace UnityEngine
     {
         public string name;
 
-        // Prefabs here are blank placeholders, so a clone is a new scene object of the same name.
+        // Prefabs here are blank placeholders: a clone is a new object of the same name.
         public static Object Instantiate(Object original) => new GameObject(original.name + "(Clone)");
 
         public static T FindObjectOfType<T>() where T : Object =>
@@ -28,10 +26,7 @@ namespace UnityEngine
         public T GetComponent<T>() => gameObject.GetComponent<T>();
     }
 
-    public class Behaviour : Component
-    {
-        public bool enabled = true;
-    }
+    public class Behaviour : Component { public bool enabled = true; }
 
     public class MonoBehaviour : Behaviour
     {
@@ -57,7 +52,7 @@ namespace UnityEngine
 
     public class GameObject : Object
     {
-        internal readonly List<Component> components = new List<Component>();
+        internal readonly List<Component> components = new();
         public readonly Transform transform;
         public string tag = "Untagged";
         public bool activeSelf { get; private set; } = true;
@@ -106,7 +101,7 @@ namespace UnityEngine
 
     public class Transform : Component
     {
-        internal readonly List<Transform> children = new List<Transform>();
+        internal readonly List<Transform> children = new();
         public Vector3 position, localEulerAngles;
         public Transform parent { get; private set; }
 
@@ -119,13 +114,13 @@ namespace UnityEngine
             value?.children.Add(this);
         }
 
-        // The forward axis after yaw and pitch; roll doesn't turn it.
+        // The forward axis after pitch (x) and yaw (y), in degrees; roll doesn't turn it.
         public Vector3 forward
         {
             get
             {
-                double x = localEulerAngles.x * Math.PI / 180, y = localEulerAngles.y * Math.PI / 180;
-                return new Vector3((float)(Math.Sin(y) * Math.Cos(x)), (float)-Math.Sin(x), (float)(Math.Cos(y) * Math.Cos(x)));
+                float x = localEulerAngles.x * MathF.PI / 180, y = localEulerAngles.y * MathF.PI / 180;
+                return new Vector3(MathF.Sin(y) * MathF.Cos(x), -MathF.Sin(x), MathF.Cos(y) * MathF.Cos(x));
             }
         }
     }
@@ -146,57 +141,46 @@ namespace UnityEngine
         public float volume;
         public bool isPlaying;
 
-        public void Play()
-        {
-            Console.WriteLine("Sound: " + gameObject.name);
-            isPlaying = true;
-        }
+        public void Play() { Console.WriteLine("Sound: " + gameObject.name); isPlaying = true; }
     }
 
     public class Collider : Component { }
 
-    public class Collision
-    {
-        public GameObject gameObject;
-    }
+    public class Collision { public GameObject gameObject; }
 
     public record struct Vector3(float x, float y, float z)
     {
         public static Vector3 zero => default;
-        public static Vector3 up => new Vector3(0, 1, 0);
-        public static Vector3 operator +(Vector3 a, Vector3 b) => new Vector3(a.x + b.x, a.y + b.y, a.z + b.z);
-        public static Vector3 operator *(Vector3 a, float d) => new Vector3(a.x * d, a.y * d, a.z * d);
+        public static Vector3 up => new(0, 1, 0);
+        public static Vector3 operator +(Vector3 a, Vector3 b) => new(a.x + b.x, a.y + b.y, a.z + b.z);
+        public static Vector3 operator *(Vector3 a, float d) => new(a.x * d, a.y * d, a.z * d);
     }
 
     public record struct Quaternion(Vector3 eulerAngles)
     {
-        public static Quaternion Euler(float x, float y, float z) => new Quaternion(new Vector3(x, y, z));
+        public static Quaternion Euler(float x, float y, float z) => new(new Vector3(x, y, z));
     }
 
     public record struct Color(float r, float g, float b, float a)
     {
-        public static Color green => new Color(0, 1, 0, 1);
-        public static Color gray => new Color(0.5f, 0.5f, 0.5f, 1);
+        public static Color green => new(0, 1, 0, 1);
+        public static Color gray => new(0.5f, 0.5f, 0.5f, 1);
     }
 
-    public static class Time
-    {
-        public static float timeScale = 1, deltaTime, time;
-    }
+    public static class Time { public static float timeScale = 1, deltaTime, time; }
 
-    // Kept in memory for the run.
     public static class PlayerPrefs
     {
-        static readonly Dictionary<string, int> ints = new Dictionary<string, int>();
+        static readonly Dictionary<string, int> ints = new();
 
-        public static int GetInt(string key, int defaultValue = 0) => ints.TryGetValue(key, out var v) ? v : defaultValue;
+        public static int GetInt(string key, int defaultValue = 0) => ints.GetValueOrDefault(key, defaultValue);
         public static void SetInt(string key, int value) => ints[key] = value;
         public static void DeleteAll() => ints.Clear();
     }
 
     public static class Resources
     {
-        // The prefabs' art isn't here: a blank object named after the path, outside the scene.
+        // The prefabs' art isn't here: a blank object, outside the scene.
         public static Object Load(string path)
         {
             var g = new GameObject(path);
@@ -211,18 +195,8 @@ namespace UnityEngine
         public static bool quitRequested;
         public static int loadedLevel { get; internal set; }
 
-        public static void OpenURL(string url)
-        {
-            Console.WriteLine("Open URL: " + url);
-            openedURL = url;
-        }
-
-        public static void Quit()
-        {
-            Console.WriteLine("Quit");
-            quitRequested = true;
-        }
-
+        public static void OpenURL(string url) { Console.WriteLine("Open URL: " + url); openedURL = url; }
+        public static void Quit() { Console.WriteLine("Quit"); quitRequested = true; }
         public static void LoadLevel(string name) => SceneManager.Unload(name);
         public static void LoadLevel(int index) => LoadLevel(SceneManager.scenes[index]);
     }
@@ -231,7 +205,7 @@ namespace UnityEngine
 
     public static class Input
     {
-        public static readonly HashSet<KeyCode> heldKeys = new HashSet<KeyCode>();
+        public static readonly HashSet<KeyCode> heldKeys = new();
 
         public static bool GetKey(KeyCode key) => heldKeys.Contains(key);
     }
@@ -240,48 +214,35 @@ namespace UnityEngine
     {
         static int level;
 
-        public static void SetQualityLevel(int index)
-        {
-            Console.WriteLine("Quality level: " + index);
-            level = index;
-        }
-
+        public static void SetQualityLevel(int index) { Console.WriteLine("Quality level: " + index); level = index; }
         public static int GetQualityLevel() => level;
     }
 
     public static class Debug
     {
         public static void Log(object message) => Console.WriteLine(message);
-        public static void LogError(object message) => Console.Error.WriteLine(message);
+        public static void LogError(object message) => Log(message);
     }
 }
 
 namespace UnityEngine.UI
 {
-    public class Text : MonoBehaviour
-    {
-        public string text;
-    }
+    public class Text : MonoBehaviour { public string text; }
 
-    public class Image : MonoBehaviour
-    {
-        public Color color;
-        public float fillAmount;
-    }
+    public class Image : MonoBehaviour { public Color color; public float fillAmount; }
 }
 
 namespace UnityEngine.SceneManagement
 {
-    // The host's part, which Unity's player does: it loads a scene that the host builds, and plays
-    // frames.
+    // The host's part, which Unity's player does: it loads a scene that the host builds, and plays frames.
     public static class SceneManager
     {
-        internal static readonly List<GameObject> objects = new List<GameObject>();
-        internal static readonly List<(MonoBehaviour behaviour, string method, float time)> invokes = new List<(MonoBehaviour, string, float)>();
-        internal static readonly List<string> scenes = new List<string>();
+        internal static readonly List<GameObject> objects = new();
+        internal static readonly List<(MonoBehaviour behaviour, string method, float time)> invokes = new();
+        internal static readonly List<string> scenes = new();
         internal static bool loading;
 
-        // The scene that Application.LoadLevel asked for; the host builds it next.
+        // What Application.LoadLevel asked for; the host builds it next.
         public static string requestedScene;
 
         internal static void Unload(string request)
@@ -291,7 +252,7 @@ namespace UnityEngine.SceneManagement
             requestedScene = request;
         }
 
-        // Every object is created before any of them wakes, as in a scene load.
+        // Every object is made before any of them wakes.
         public static void LoadScene(string name, Action build)
         {
             Unload(null);
