@@ -236,6 +236,7 @@ public class GamePlayScript : MonoBehaviour
         // Only the checkpoint's yaw is kept, and the rider is placed 1.6 units above its position.
         Vector3 rot = LevelsHandlerScript.lastCheckPointPosition.localEulerAngles;
         Rigidbody rg = VehicleManager.SelectedCar.GetComponent<Rigidbody>();
+        rg.gameObject.SetActive(true); Controls.SetActive(true);
         rg.isKinematic = false;
         rg.MoveRotation(Quaternion.Euler(0, rot.y, 0));
         rg.MovePosition(LevelsHandlerScript.lastCheckPointPosition.position + Vector3.up * 1.6f);

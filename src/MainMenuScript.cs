@@ -35,9 +35,7 @@ public class MainMenuScript : MonoBehaviour
     }
     void Update()
     {
-        // GetKey is true on every frame the key is held, so this runs repeatedly while it stays
-        // down.
-        if (Input.GetKey(KeyCode.Escape))
+        if (Input.GetKeyDown(KeyCode.Escape))
         {
             ShowExitdialouge();
         }

@@ -1,5 +1,5 @@
 // Stand-in for the Unity engine, which can't be had here: only the members that src/, the example
-// and the tests call. Nothing is drawn or heard; there is no physics beyond what Rigidbody keeps.
+// and the tests call.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -205,9 +205,9 @@ namespace UnityEngine
 
     public static class Input
     {
-        public static readonly HashSet<KeyCode> heldKeys = new();
+        public static readonly HashSet<KeyCode> keysDown = new();
 
-        public static bool GetKey(KeyCode key) => heldKeys.Contains(key);
+        public static bool GetKeyDown(KeyCode key) => keysDown.Contains(key);
     }
 
     public static class QualitySettings
@@ -280,6 +280,7 @@ namespace UnityEngine.SceneManagement
                 invokes.Remove(i);
                 i.behaviour.Call(i.method);
             }
+            Input.keysDown.Clear();
         }
 
         static List<MonoBehaviour> Live() =>

@@ -60,9 +60,8 @@ public class JobTests : SceneTest
     {
         var menu = Menu();
         int ads = Advertisement.shown;
-        Input.heldKeys.Add(KeyCode.Escape);
+        Input.keysDown.Add(KeyCode.Escape);
         Scenes.Run(0.125f);
-        Input.heldKeys.Clear();
         Assert.Equal((true, ads + 1), (menu.ExitDialouge.activeSelf, Advertisement.shown));
         // Without Unity Ads, Chartboost stands in.
         Advertisement.isInitialized = false;
@@ -236,6 +235,10 @@ public class JobTests : SceneTest
         Assert.Equal(19.975, GamePlayScript.currentTime, 3);
         Scenes.Run(8);
         Assert.False(game.FailDialog.activeSelf);
+        Scenes.Hit("Hurdle");
+        Scenes.Run(3);
+        game.ShowRewardedAd();
+        Assert.True(Bike.activeSelf && game.Controls.activeSelf);
     }
 
     [Fact]
