@@ -9,7 +9,6 @@ public static class Scenes
     {
         var menu = Add<MainMenuScript>("MainMenu");
         menu.ExitDialouge = Hidden("ExitDialouge");
-        menu.RateDialouge = Hidden("RateDialouge");
         menu.GarageDialouge = Hidden("GarageDialouge");
         menu.MainmenuButtons = Make("MainmenuButtons");
         menu.LOGO = Make("LOGO");
@@ -33,7 +32,6 @@ public static class Scenes
         game.failedImg = Add<Text>("failedImg");
         game.completeImg.enabled = game.failedImg.enabled = false;
         game.CashText = Add<Text>("CashText");
-        game.FailedPOS = Make("FailedPOS");
         game.LevelTime = 90;
 
         var pause = Add<PauseScript>("Pause");
@@ -72,7 +70,6 @@ public static class Scenes
         bike.AddComponent<VehicleNitro>();
         var points = bike.AddComponent<pointScript>();
         points.StuntFailedDialouge = Hidden("StuntFailedDialouge");
-        points.VideoBTN = Make("VideoBTN", points.StuntFailedDialouge);
         points.videoBar = Add<Image>("videoBar", points.StuntFailedDialouge);
     });
 
