@@ -2,9 +2,9 @@ using UnityEngine;
 
 public class pointScript : MonoBehaviour {
 
-	AudioSource ad1;
-	AudioSource ad2;
-	AudioSource ad3;
+	AudioSource checkPointSound;
+	AudioSource winSound;
+	AudioSource loseSound;
 	int nextPoint;
 
    public	static bool over;
@@ -26,9 +26,9 @@ public class pointScript : MonoBehaviour {
 		gm = FindObjectOfType<GamePlayScript> ();
 
 
-		ad1 = GameObject.Find ("checkPointSoundEffect").GetComponent<AudioSource> ();
-		ad2 = GameObject.Find ("winerSoundEffect").GetComponent<AudioSource>();
-		ad3 = GameObject.Find ("LoseAudioEffect").GetComponent<AudioSource>();
+		checkPointSound = GameObject.Find ("checkPointSoundEffect").GetComponent<AudioSource> ();
+		winSound = GameObject.Find ("winerSoundEffect").GetComponent<AudioSource>();
+		loseSound = GameObject.Find ("LoseAudioEffect").GetComponent<AudioSource>();
 		nextPoint = 0;
 		// Static flags outlive the object, so each enable starts the round with them cleared.
 		over = false;
@@ -71,7 +71,7 @@ public class pointScript : MonoBehaviour {
             other.gameObject.SetActive(false);
             LevelsHandlerScript.point ++;
             lv.EnableNextPoint();
-            ad1.Play ();
+            checkPointSound.Play ();
         }
 
 
@@ -82,7 +82,7 @@ public class pointScript : MonoBehaviour {
 
             if (other.gameObject.tag == "finalpos")
             {
-                ad2.Play();
+                winSound.Play();
                 other.gameObject.transform.GetChild(0).gameObject.SetActive(true);
 
                 VehicleManager.SelectedCar.GetComponent<Rigidbody>().isKinematic = true;
@@ -113,7 +113,7 @@ public class pointScript : MonoBehaviour {
 
         over = true;
         timlimit = true;
-        ad3.Play();
+        loseSound.Play();
 
         ShowStuntDialouge();
 
