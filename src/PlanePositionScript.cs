@@ -3,11 +3,11 @@ using UnityEngine;
 public class PlanePositionScript : MonoBehaviour
 {
 
-    AudioSource ad;
+    AudioSource jetSound;
     void Start()
     {
         // Looked up once by name, which throws if no "jetSound" object exists.
-        ad = GameObject.Find("jetSound").GetComponent<AudioSource>();
+        jetSound = GameObject.Find("jetSound").GetComponent<AudioSource>();
     }
 
 }

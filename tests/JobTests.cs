@@ -315,8 +315,8 @@ public class JobTests : SceneTest
     public void Job18_PlaneFindsTheJetSound()
     {
         Level();
-        var ad = typeof(PlanePositionScript).GetField("ad", BindingFlags.NonPublic | BindingFlags.Instance);
-        Assert.Same(GameObject.Find("jetSound").GetComponent<AudioSource>(), ad.GetValue(Find<PlanePositionScript>()));
+        var jetSound = typeof(PlanePositionScript).GetField("jetSound", BindingFlags.NonPublic | BindingFlags.Instance);
+        Assert.Same(GameObject.Find("jetSound").GetComponent<AudioSource>(), jetSound.GetValue(Find<PlanePositionScript>()));
     }
 }
 
