@@ -13,18 +13,18 @@ public class PauseScript : MonoBehaviour
         gamePaused = false;
         // No default is given here, so an unsaved value reads 0 and neither tick changes, while
         // GamePlayScript treats unsaved as 1.
-        int a = PlayerPrefs.GetInt("Controls");
-        if (a == 2)
+        int cont = PlayerPrefs.GetInt("Controls");
+        if (cont == 2)
         {
             print("Control 2");
             ButtonsTick.SetActive(false); TiltTick.SetActive(false);
         }
-        else if (a == 1)
+        else if (cont == 1)
         {
             print("Control 1");
             TiltTick.SetActive(false); ButtonsTick.SetActive(true);
         }
-        else if (a == 3)
+        else if (cont == 3)
         {
             print("Control 3");
             ButtonsTick.SetActive(false); TiltTick.SetActive(true);
